@@ -1,0 +1,8 @@
+namespace Zalvotia.Ics.SafetyActivities.Localization;
+
+/// <summary>
+/// Names the module's localization resource.
+/// </summary>
+public class SafetyActivitiesResource
+{
+}
