@@ -69,6 +69,7 @@ namespace Volo.Abp.AspNetCore.Mvc
                     var name = Regex.Replace(action.ActionMethod.Name, "Async$", "");
                     var (prefix, verb) = Verbs.FirstOrDefault(x => name.StartsWith(x.Prefix));
                     name = prefix == null ? name : name.Substring(prefix.Length);
+                    verb ??= "POST";
                     var template = "api/app/" + serviceName + (name is "" or "List" ? "" : "/" + ToKebabCase(name));
                     foreach (var parameter in action.Parameters)
                     {
@@ -82,7 +83,7 @@ namespace Volo.Abp.AspNetCore.Mvc
                         parameter.BindingInfo = new BindingInfo
                         {
                             BindingSource = parameter.Name == "id" ? BindingSource.Path
-                                : !plain && (verb ?? "POST") is "POST" or "PUT" ? BindingSource.Body
+                                : !plain && verb is "POST" or "PUT" ? BindingSource.Body
                                 : BindingSource.Query
                         };
                     }
@@ -90,8 +91,8 @@ namespace Volo.Abp.AspNetCore.Mvc
                     // The action's one selector already carries its attributes, [Authorize] among them.
                     var selector = action.Selectors.Single();
                     selector.AttributeRouteModel = new AttributeRouteModel(new RouteAttribute(template));
-                    selector.ActionConstraints.Add(new HttpMethodActionConstraint([verb ?? "POST"]));
-                    selector.EndpointMetadata.Add(new HttpMethodMetadata([verb ?? "POST"]));
+                    selector.ActionConstraints.Add(new HttpMethodActionConstraint([verb]));
+                    selector.EndpointMetadata.Add(new HttpMethodMetadata([verb]));
                 }
             }
         }
