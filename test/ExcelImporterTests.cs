@@ -18,7 +18,14 @@ public class ExcelImporterTests
         });
     }
 
-    private static byte[] Workbook(params string[][][] sheets)
+    /// <summary>Tells for each row whether it is empty.</summary>
+    private class EmptyRowImporter : NpoiExcelImporterBase<bool>
+    {
+        public List<bool> Import(byte[] bytes) => ProcessExcelFile(bytes, IsRowEmpty);
+    }
+
+    /// <summary>A null row or cell is left out of the sheet; a number is stored as a numeric cell.</summary>
+    private static byte[] Workbook(params object?[]?[][] sheets)
     {
         var workbook = new XSSFWorkbook();
         foreach (var rows in sheets)
@@ -26,10 +33,17 @@ public class ExcelImporterTests
             var sheet = workbook.CreateSheet();
             for (var i = 0; i < rows.Length; i++)
             {
-                var row = sheet.CreateRow(i);
-                for (var j = 0; j < rows[i].Length; j++)
+                var row = rows[i] == null ? null : sheet.CreateRow(i);
+                for (var j = 0; j < rows[i]?.Length; j++)
                 {
-                    row.CreateCell(j).SetCellValue(rows[i][j]);
+                    if (rows[i]![j] is double number)
+                    {
+                        row!.CreateCell(j).SetCellValue(number);
+                    }
+                    else if (rows[i]![j] != null)
+                    {
+                        row!.CreateCell(j).SetCellValue((string)rows[i]![j]!);
+                    }
                 }
             }
         }
@@ -42,16 +56,17 @@ public class ExcelImporterTests
     [Fact]
     public void Rows_of_every_sheet_are_read_below_each_header()
     {
-        var bytes = Workbook([["名称", "备注"], ["张伟", "班长"]], [["名称", "备注"], ["李娜", "安全员"]]);
-        Assert.Equal(["张伟|班长", "李娜|安全员"], new NameImporter().Import(bytes));
+        var bytes = Workbook([["名称", "备注"], ["张伟", "班长"], null, ["赵敏", "组长"]], [["名称", "备注"], ["李娜", "安全员"]]);
+        Assert.Equal(["张伟|班长", "赵敏|组长", "李娜|安全员"], new NameImporter().Import(bytes));
     }
 
     [Fact]
     public void Blank_cells_and_failing_rows_follow_the_import_rules()
     {
         var importer = new NameImporter();
-        var rows = importer.Import(Workbook([["名称", "备注"], [" ", "x"], ["bad", "y"], ["王强"]]));
-        Assert.Equal(["|x", "王强|"], rows);
-        Assert.Equal("名称", importer.Message.ToString());
+        var rows = importer.Import(Workbook([["名称", "备注"], [" ", "x"], ["bad", "y"], [null, "z"], ["王强"]]));
+        Assert.Equal(["|x", "|z", "王强|"], rows);
+        Assert.Equal("名称名称", importer.Message.ToString());
+        Assert.Equal([true, false], new EmptyRowImporter().Import(Workbook([["名称"], [" "], [3.0]])));
     }
 }

@@ -23,6 +23,7 @@ public class RuleTests
         await admin.PostIdAsync(Api + service, JobTests.Activity(categoryField, Guid.NewGuid(), "安全例会", "2026-03-03T00:00:00", JobTests.User1));
 
         Assert.Equal(3, (int)(await admin.GetJsonAsync($"{Api}{service}?name=%20"))["totalCount"]!);
+        Assert.Equal(3, (int)(await admin.GetJsonAsync($"{Api}{service}?times=2026-03-02T00:00:00"))["totalCount"]!);
         Assert.Equal([first], (await admin.GetJsonAsync($"{Api}{service}?name=安全&{categoryField}={category}")).Values("id"));
         Assert.Equal([first, second], (await admin.GetJsonAsync(
             $"{Api}{service}?times=2026-03-01T00:00:00&times=2026-03-03T00:00:00&sorting=time")).Values("id"));
@@ -57,6 +58,11 @@ public class RuleTests
         Assert.Equal(HttpStatusCode.Forbidden, (await reader.DeleteAsync($"{Api}metting-category/{id}")).StatusCode);
         Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.GetAsync(Api + "metting-category")).StatusCode);
         Assert.Equal(HttpStatusCode.Unauthorized, (await host.As("stranger").GetAsync($"{Api}metting-category/{id}")).StatusCode);
+        foreach (var url in new[] { "metting/mettings-to-excel", "edu-training/edu-trainings-to-excel", "tch-disc/tch-discs-to-excel",
+                     "metting/all-list", "edu-training/all-list", "tch-disc/all-list", "team-training/all-list", "metting-category/all-list" })
+        {
+            Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.GetAsync(Api + url)).StatusCode);
+        }
     }
 
     [Fact]

@@ -47,6 +47,7 @@ namespace Zalvotia.Ics.SafetyActivities.BaseInfo
         /// </summary>
         public async Task<ListResultDto<DiscsCategoryDto>> GetAllListAsync()
         {
+            await CheckGetListPolicyAsync();
             List<DiscsCategory> all = await _repository.GetListAsync();
             return new ListResultDto<DiscsCategoryDto>(ObjectMapper.Map<List<DiscsCategory>, List<DiscsCategoryDto>>(all));
         }

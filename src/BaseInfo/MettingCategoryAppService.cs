@@ -46,6 +46,7 @@ public class MettingCategoryAppService : CrudAppService<MettingCategory, Metting
     /// </summary>
     public async Task<ListResultDto<MettingCategoryDto>> GetAllListAsync()
     {
+        await CheckGetListPolicyAsync();
         var list = await _repository.GetListAsync();
         return new ListResultDto<MettingCategoryDto>(ObjectMapper.Map<List<MettingCategory>, List<MettingCategoryDto>>(list));
     }

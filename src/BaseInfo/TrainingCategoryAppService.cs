@@ -45,6 +45,7 @@ public class TrainingCategoryAppService : CrudAppService<TrainingCategory, Train
     /// </summary>
     public async Task<ListResultDto<TrainingCategoryDto>> GetAllListAsync()
     {
+        await CheckGetListPolicyAsync();
         var list = await _repository.GetListAsync();
         return new ListResultDto<TrainingCategoryDto>(ObjectMapper.Map<List<TrainingCategory>, List<TrainingCategoryDto>>(list));
     }

@@ -48,7 +48,7 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings
             query = query
                 .WhereIf(input.TrainingCategoryId != null, x => x.TrainingCategoryId == input.TrainingCategoryId)
                 .WhereIf(!input.Name.IsNullOrWhiteSpace(), x => x.Name.Contains(input.Name))
-                .WhereIf(input.Times != null && input.Times.Count > 0 && input.Times[0] != null, x => x.Time >= input.Times[0] && x.Time < input.Times[1]);
+                .WhereIf(input.Times != null && input.Times.Count > 1 && input.Times[0] != null, x => x.Time >= input.Times[0] && x.Time < input.Times[1]);
 
             return query;
         }
@@ -82,6 +82,7 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings
 
         public async Task<ListResultDto<EduTrainingDto>> GetAllListAsync()
         {
+            await CheckGetListPolicyAsync();
             var entities = await Repository.GetListAsync();
             return new ListResultDto<EduTrainingDto>(
                 ObjectMapper.Map<List<EduTraining>, List<EduTrainingDto>>(entities)
@@ -116,6 +117,7 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings
 
         public async Task<FileInfoModel> GetEduTrainingsToExcel(EduTrainingGetListInput input)
         {
+            await CheckGetListPolicyAsync();
             var exportQuery = await CreateFilteredQueryAsync(input);
             var meetings = await AsyncExecuter.ToListAsync(exportQuery);
             var items = new List<EduTrainingDto>(ObjectMapper.Map<List<EduTraining>, List<EduTrainingDto>>(meetings));

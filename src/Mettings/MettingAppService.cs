@@ -35,11 +35,12 @@ namespace Zalvotia.Ics.SafetyActivities.Mettings
             query = query
                 .WhereIf(input.MettingCategoryId.HasValue, x => x.MettingCategoryId == input.MettingCategoryId)
                 .WhereIf(!string.IsNullOrWhiteSpace(input.Name), x => x.Name.Contains(input.Name))
-                .WhereIf(input.Times != null && input.Times.Count > 0 && input.Times[0] != null, x => x.Time >= input.Times[0] && x.Time < input.Times[1]);
+                .WhereIf(input.Times != null && input.Times.Count > 1 && input.Times[0] != null, x => x.Time >= input.Times[0] && x.Time < input.Times[1]);
             return query;
         }
         public virtual async Task<ListResultDto<MettingDto>> GetAllListAsync()
         {
+            await CheckGetListPolicyAsync();
             var us = await _repository.GetListAsync();
             return new ListResultDto<MettingDto>(ObjectMapper.Map<List<Metting>, List<MettingDto>>(us));
         }
@@ -71,6 +72,7 @@ namespace Zalvotia.Ics.SafetyActivities.Mettings
         }
         public async Task<FileInfoModel> GetMettingsToExcel(MettingGetListInput input)
         {
+            await CheckGetListPolicyAsync();
             var query = await CreateFilteredQueryAsync(input);
             var entities = await AsyncExecuter.ToListAsync(query);
             var entitydtos = new List<MettingDto>(ObjectMapper.Map<List<Metting>, List<MettingDto>>(entities));

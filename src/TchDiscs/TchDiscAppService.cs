@@ -51,7 +51,7 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs
                    x => x.Name.Contains(input.Name)
                )
                .WhereIf(
-                   input.Times != null && input.Times.Count > 0 && input.Times[0].HasValue,
+                   input.Times != null && input.Times.Count > 1 && input.Times[0].HasValue,
                    x => x.Time >= input.Times[0] && x.Time < input.Times[1]
                )
                ;
@@ -93,6 +93,7 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs
         /// <returns></returns>
         public async Task<ListResultDto<TchDiscDto>> GetAllListAsync()
         {
+            await CheckGetListPolicyAsync();
             var list = await _repository.GetListAsync();
 
             return new ListResultDto<TchDiscDto>(
@@ -138,6 +139,7 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs
         /// <returns>当前页导出为Excel</returns>
         public async Task<FileInfoModel> GetTchDiscsToExcel(TchDiscGetListInput input)
         {
+            await CheckGetListPolicyAsync();
             var query = await CreateFilteredQueryAsync(input);
 
             var list = await AsyncExecuter.ToListAsync(query);

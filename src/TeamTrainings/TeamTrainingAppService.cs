@@ -76,6 +76,7 @@ public class TeamTrainingAppService :
 
     public async Task<ListResultDto<TeamTrainingDto>> GetAllListAsync()
     {
+        await CheckGetListPolicyAsync();
         var data = await _repository.GetListAsync();
         return new ListResultDto<TeamTrainingDto>(
             ObjectMapper.Map<List<TeamTraining>, List<TeamTrainingDto>>(data)

@@ -54,9 +54,9 @@ namespace Zalvotia.Ics.SafetyActivities.DataExporting.Excel
                 // A row whose callback throws is dropped, and reading goes on with the next row.
                 try
                 {
-                    // The index is advanced before the callback runs, so it keeps counting even
-                    // when a row throws.
-                    var value = processExcelRow(worksheet, row++);
+                    // The callback gets the row's own number, so rows the enumerator skips (wholly
+                    // empty ones) shift no later row.
+                    var value = processExcelRow(worksheet, ((IRow)rowEnumerator.Current).RowNum);
                     // A null result from the callback also drops the row.
                     if (value != null)
                     {
@@ -83,10 +83,10 @@ namespace Zalvotia.Ics.SafetyActivities.DataExporting.Excel
             // StringCellValue throws on a numeric cell.
             if (cellType != null)
             {
-                cellValue.SetCellType(cellType.Value);
+                cellValue?.SetCellType(cellType.Value);
             }
 
-            var value = cellValue.StringCellValue;
+            var value = cellValue?.StringCellValue;
             if (value != null && !string.IsNullOrWhiteSpace(value))
             {
                 return value;
@@ -127,7 +127,7 @@ namespace Zalvotia.Ics.SafetyActivities.DataExporting.Excel
             // Cells holds only stored cells, so this checks the first one present, which need not
             // be column 0.
             var cell = worksheet.GetRow(row)?.Cells.FirstOrDefault();
-            return cell == null || string.IsNullOrWhiteSpace(cell.StringCellValue);
+            return cell == null || string.IsNullOrWhiteSpace(cell.ToString());
         }
     }
 }
