@@ -33,16 +33,21 @@ public class ExcelImporterTests
             var sheet = workbook.CreateSheet();
             for (var i = 0; i < rows.Length; i++)
             {
-                var row = rows[i] == null ? null : sheet.CreateRow(i);
-                for (var j = 0; j < rows[i]?.Length; j++)
+                if (rows[i] is not { } cells)
                 {
-                    if (rows[i]![j] is double number)
+                    continue;
+                }
+
+                var row = sheet.CreateRow(i);
+                for (var j = 0; j < cells.Length; j++)
+                {
+                    if (cells[j] is double number)
                     {
-                        row!.CreateCell(j).SetCellValue(number);
+                        row.CreateCell(j).SetCellValue(number);
                     }
-                    else if (rows[i]![j] != null)
+                    else if (cells[j] is string text)
                     {
-                        row!.CreateCell(j).SetCellValue((string)rows[i]![j]!);
+                        row.CreateCell(j).SetCellValue(text);
                     }
                 }
             }
