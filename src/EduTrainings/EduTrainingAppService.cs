@@ -22,7 +22,7 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings
         UpdateEduTrainingDto>,
         IEduTrainingAppService
     {
-        private readonly IEduTrainingExcelExporter _mettingExcelExporter;
+        private readonly IEduTrainingExcelExporter _eduTrainingExcelExporter;
         private readonly IEduTrainingRepository _repository;
         private readonly IServiceProvider _serviceProvider;
 
@@ -33,11 +33,11 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings
         protected override string DeletePolicyName { get; set; } = "SafetyActivities.EduTraining.Delete";
 
         public EduTrainingAppService(IEduTrainingRepository repository,
-            IEduTrainingExcelExporter mettingExcelExporter,
+            IEduTrainingExcelExporter eduTrainingExcelExporter,
             IServiceProvider serviceProvider) : base(repository)
         {
             _repository = repository;
-            _mettingExcelExporter = mettingExcelExporter;
+            _eduTrainingExcelExporter = eduTrainingExcelExporter;
             _serviceProvider = serviceProvider;
         }
 
@@ -119,9 +119,9 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings
         {
             await CheckGetListPolicyAsync();
             var exportQuery = await CreateFilteredQueryAsync(input);
-            var meetings = await AsyncExecuter.ToListAsync(exportQuery);
-            var items = new List<EduTrainingDto>(ObjectMapper.Map<List<EduTraining>, List<EduTrainingDto>>(meetings));
-            return await _mettingExcelExporter.ExportToFile(items);
+            var eduTrainings = await AsyncExecuter.ToListAsync(exportQuery);
+            var items = new List<EduTrainingDto>(ObjectMapper.Map<List<EduTraining>, List<EduTrainingDto>>(eduTrainings));
+            return await _eduTrainingExcelExporter.ExportToFile(items);
         }
     }
 }

@@ -41,8 +41,8 @@ namespace Zalvotia.Ics.SafetyActivities.Mettings
         public virtual async Task<ListResultDto<MettingDto>> GetAllListAsync()
         {
             await CheckGetListPolicyAsync();
-            var us = await _repository.GetListAsync();
-            return new ListResultDto<MettingDto>(ObjectMapper.Map<List<Metting>, List<MettingDto>>(us));
+            var list = await _repository.GetListAsync();
+            return new ListResultDto<MettingDto>(ObjectMapper.Map<List<Metting>, List<MettingDto>>(list));
         }
         protected override async Task<Metting> MapToEntityAsync(CreateMettingDto createInput)
         {

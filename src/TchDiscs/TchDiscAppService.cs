@@ -29,13 +29,13 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs
         protected override string DeletePolicyName { get; set; } = "SafetyActivities.TchDisc.Delete";
 
         private readonly ITchDiscRepository _repository;
-        private readonly ITchDiscExcelExporter _mettingExcelExporter;
+        private readonly ITchDiscExcelExporter _tchDiscExcelExporter;
         private readonly IServiceProvider _serviceProvider;
-        public TchDiscAppService(ITchDiscRepository repository, ITchDiscExcelExporter mettingExcelExporter, IServiceProvider serviceProvider)
+        public TchDiscAppService(ITchDiscRepository repository, ITchDiscExcelExporter tchDiscExcelExporter, IServiceProvider serviceProvider)
             : base(repository)
         {
             _repository = repository;
-            _mettingExcelExporter = mettingExcelExporter;
+            _tchDiscExcelExporter = tchDiscExcelExporter;
             _serviceProvider = serviceProvider;
         }
         protected override async Task<IQueryable<TchDisc>> CreateFilteredQueryAsync(TchDiscGetListInput input)  //过滤(按条件过滤)
@@ -75,9 +75,9 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs
 
             var list = await AsyncExecuter.ToListAsync(query);
             var result = new List<TchDiscDto>();
-            foreach (var rp in list)
+            foreach (var entity in list)
             {
-                var dto = await MapToGetListOutputDtoAsync(rp);
+                var dto = await MapToGetListOutputDtoAsync(entity);
                 result.Add(dto);
             }
 
@@ -144,7 +144,7 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs
 
             var list = await AsyncExecuter.ToListAsync(query);
             var dtos = new List<TchDiscDto>(ObjectMapper.Map<List<TchDisc>, List<TchDiscDto>>(list));
-            return await _mettingExcelExporter.ExportToFile(dtos);
+            return await _tchDiscExcelExporter.ExportToFile(dtos);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Zalvotia.Ics.SafetyActivities.DataExporting.Excel
     {
         protected List<TEntity> ProcessExcelFile(byte[] fileBytes, Func<ISheet, int, TEntity> processExcelRow)
         {
-            var products = new List<TEntity>();
+            var entities = new List<TEntity>();
 
             //Use MemoryStream but not FileStream since FileStream locks the files which will cause UnauthorizedAccessException on deleting the File which will also cause UserFriendlyException.
             using (var memoryStream = new MemoryStream(fileBytes))
@@ -26,11 +26,11 @@ namespace Zalvotia.Ics.SafetyActivities.DataExporting.Excel
                 // layout.
                 for (int i = 0; i < workbook.NumberOfSheets; i++)
                 {
-                    var productsInWorksheet = ProcessWorksheet(workbook.GetSheetAt(i), processExcelRow);
-                    products.AddRange(productsInWorksheet);
+                    var entitiesInWorksheet = ProcessWorksheet(workbook.GetSheetAt(i), processExcelRow);
+                    entities.AddRange(entitiesInWorksheet);
                 }
 
-                return products;
+                return entities;
             }
 
 

@@ -19,7 +19,7 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings.Exporting
         {
             _tempBlobContainer = tempBlobContainer;
         }
-        public async Task<FileInfoModel> ExportToFile(List<EduTrainingDto> equipmentSources)
+        public async Task<FileInfoModel> ExportToFile(List<EduTrainingDto> eduTrainings)
         {
             // The name carries local time to the second (14 digits), so two exports in the same
             // second get the same name.
@@ -43,7 +43,7 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings.Exporting
                     AddObjects(
                         sheet,
                         2,
-                        equipmentSources,
+                        eduTrainings,
                         _ => _.Time.ToString("yyyy-MM-dd"),
                         _ => _.Name,
                         _ => _.Address,

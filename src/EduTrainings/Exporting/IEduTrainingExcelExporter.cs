@@ -12,5 +12,5 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings.Exporting;
 /// </summary>
 public interface IEduTrainingExcelExporter
 {
-    Task<FileInfoModel> ExportToFile(List<EduTrainingDto> equipmentSources);
+    Task<FileInfoModel> ExportToFile(List<EduTrainingDto> eduTrainings);
 }

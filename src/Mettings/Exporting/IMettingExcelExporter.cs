@@ -10,5 +10,5 @@ namespace Zalvotia.Ics.SafetyActivities.Mettings.Exporting;
 /// </summary>
 public interface IMettingExcelExporter
 {
-    Task<FileInfoModel> ExportToFile(List<MettingDto> equipmentSources);
+    Task<FileInfoModel> ExportToFile(List<MettingDto> mettings);
 }

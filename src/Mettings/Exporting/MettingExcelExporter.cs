@@ -16,7 +16,7 @@ public class MettingExcelExporter : NpoiExcelExporterBase, IMettingExcelExporter
         _tempBlobContainer = tempBlobContainer;
     }
 
-    public async Task<FileInfoModel> ExportToFile(List<MettingDto> equipmentSources)
+    public async Task<FileInfoModel> ExportToFile(List<MettingDto> mettings)
     {
         // The file name carries the local time down to the second, so two exports in the same
         // second get the same name.
@@ -40,7 +40,7 @@ public class MettingExcelExporter : NpoiExcelExporterBase, IMettingExcelExporter
                 // The selectors must stay in the same order as the headers above, one for each
                 // column. The date is cut to yyyy-MM-dd, so the time of day is dropped.
                 AddObjects(
-                    sheet,2, equipmentSources,
+                    sheet,2, mettings,
                     _ => _.Time.ToString("yyyy-MM-dd"),
                     _ => _.Name,
                     _ => _.Address,

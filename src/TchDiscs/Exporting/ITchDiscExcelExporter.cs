@@ -12,5 +12,5 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs.Exporting;
 /// </summary>
 public interface ITchDiscExcelExporter
 {
-    Task<FileInfoModel> ExportToFile(List<TchDiscDto> equipmentSources);
+    Task<FileInfoModel> ExportToFile(List<TchDiscDto> tchDiscs);
 }

@@ -17,7 +17,7 @@ public class TchDiscExcelExporter : NpoiExcelExporterBase, ITchDiscExcelExporter
         _tempBlobContainer = tempBlobContainer;
 
     }
-    public async Task<FileInfoModel> ExportToFile(List<TchDiscDto> equipmentSources)
+    public async Task<FileInfoModel> ExportToFile(List<TchDiscDto> tchDiscs)
     {
         // The file name carries a local-time stamp to the second, so two exports within the same
         // second get the same name.
@@ -38,7 +38,7 @@ public class TchDiscExcelExporter : NpoiExcelExporterBase, ITchDiscExcelExporter
 
              // Rows start at index 2, below the header. Each row writes the date as yyyy-MM-dd,
              // then name, place and speaker, in the same order as the headers.
-             AddObjects(sheet, 2, equipmentSources,
+             AddObjects(sheet, 2, tchDiscs,
                  _ => _.Time.ToString("yyyy-MM-dd"), _ => _.Name, _ => _.Address, _ => _.Discer);
 
          });
