@@ -120,7 +120,7 @@ namespace Zalvotia.Ics.SafetyActivities.EduTrainings
             await CheckGetListPolicyAsync();
             var exportQuery = await CreateFilteredQueryAsync(input);
             var eduTrainings = await AsyncExecuter.ToListAsync(exportQuery);
-            var items = new List<EduTrainingDto>(ObjectMapper.Map<List<EduTraining>, List<EduTrainingDto>>(eduTrainings));
+            var items = ObjectMapper.Map<List<EduTraining>, List<EduTrainingDto>>(eduTrainings);
             return await _eduTrainingExcelExporter.ExportToFile(items);
         }
     }

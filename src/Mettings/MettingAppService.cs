@@ -47,27 +47,27 @@ namespace Zalvotia.Ics.SafetyActivities.Mettings
         protected override async Task<Metting> MapToEntityAsync(CreateMettingDto createInput)
         {
             var entity = await base.MapToEntityAsync(createInput);
-            MettingExtensions.SetJoinUsers(entity, createInput.JoinUsers);
-            MettingExtensions.SetFlieModels(entity, "Flies", createInput.RecordFiles);
-            MettingExtensions.SetFlieModels(entity, "Videos", createInput.VideoFiles);
-            MettingExtensions.SetFlieModels(entity, "CheckIns", createInput.CheckInFiles);
+            entity.SetJoinUsers(createInput.JoinUsers);
+            entity.SetFlieModels("Flies", createInput.RecordFiles);
+            entity.SetFlieModels("Videos", createInput.VideoFiles);
+            entity.SetFlieModels("CheckIns", createInput.CheckInFiles);
             return entity;
         }
         protected override async Task MapToEntityAsync(UpdateMettingDto updateInput, Metting entity)
         {
-            MettingExtensions.SetJoinUsers(entity, updateInput.JoinUsers);
-            MettingExtensions.SetFlieModels(entity, "Flies", updateInput.RecordFiles);
-            MettingExtensions.SetFlieModels(entity, "Videos", updateInput.VideoFiles);
-            MettingExtensions.SetFlieModels(entity, "CheckIns", updateInput.CheckInFiles);
+            entity.SetJoinUsers(updateInput.JoinUsers);
+            entity.SetFlieModels("Flies", updateInput.RecordFiles);
+            entity.SetFlieModels("Videos", updateInput.VideoFiles);
+            entity.SetFlieModels("CheckIns", updateInput.CheckInFiles);
             await base.MapToEntityAsync(updateInput, entity);
         }
         protected override async Task<MettingDto> MapToGetOutputDtoAsync(Metting entity)
         {
             var ret = await base.MapToGetOutputDtoAsync(entity);
-            ret.JoinUsers = MettingExtensions.GetJoinUsers(entity, _serviceProvider);
-            ret.RecordFiles = MettingExtensions.GetFileModels(entity, "Flies", _serviceProvider);
-            ret.VideoFiles = MettingExtensions.GetFileModels(entity, "Videos", _serviceProvider);
-            ret.CheckInFiles = MettingExtensions.GetFileModels(entity, "CheckIns", _serviceProvider);
+            ret.JoinUsers = entity.GetJoinUsers(_serviceProvider);
+            ret.RecordFiles = entity.GetFileModels("Flies", _serviceProvider);
+            ret.VideoFiles = entity.GetFileModels("Videos", _serviceProvider);
+            ret.CheckInFiles = entity.GetFileModels("CheckIns", _serviceProvider);
             return ret;
         }
         public async Task<FileInfoModel> GetMettingsToExcel(MettingGetListInput input)
@@ -75,7 +75,7 @@ namespace Zalvotia.Ics.SafetyActivities.Mettings
             await CheckGetListPolicyAsync();
             var query = await CreateFilteredQueryAsync(input);
             var entities = await AsyncExecuter.ToListAsync(query);
-            var entitydtos = new List<MettingDto>(ObjectMapper.Map<List<Metting>, List<MettingDto>>(entities));
+            var entitydtos = ObjectMapper.Map<List<Metting>, List<MettingDto>>(entities);
             return await _mettingExcelExporter.ExportToFile(entitydtos);
         }
     }

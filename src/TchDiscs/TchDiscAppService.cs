@@ -143,7 +143,7 @@ namespace Zalvotia.Ics.SafetyActivities.TchDiscs
             var query = await CreateFilteredQueryAsync(input);
 
             var list = await AsyncExecuter.ToListAsync(query);
-            var dtos = new List<TchDiscDto>(ObjectMapper.Map<List<TchDisc>, List<TchDiscDto>>(list));
+            var dtos = ObjectMapper.Map<List<TchDisc>, List<TchDiscDto>>(list);
             return await _tchDiscExcelExporter.ExportToFile(dtos);
         }
     }

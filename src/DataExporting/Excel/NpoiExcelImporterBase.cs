@@ -113,7 +113,7 @@ namespace Zalvotia.Ics.SafetyActivities.DataExporting.Excel
                 cell.SetCellType(cellType.Value);
             }
 
-            var value = worksheet.GetRow(row).GetCell(column).StringCellValue;
+            var value = cell.StringCellValue;
             if (value != null && !string.IsNullOrWhiteSpace(value))
             {
                 return value;
