@@ -108,7 +108,7 @@ public class SafetyActivitiesApplicationAutoMapperProfile : Profile
         
         
         
-        // Technical discussions follow the meeting pattern: the DTO carries no participants or
+        // Technical disclosures follow the meeting pattern: the DTO carries no participants or
         // files after mapping.
         CreateMap<TchDisc, TchDiscDto>()
             .ForMember(x => x.JoinUsers, options => { options.Ignore(); })

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Zalvotia.Ics.SafetyActivities.EduTrainings.Dtos;
 using Zalvotia.Ics.SafetyActivities.FileManage;
-using NPOI.SS.Formula.Functions;
-using Volo.Abp.DependencyInjection;
 
 namespace Zalvotia.Ics.SafetyActivities.EduTrainings.Exporting;
 
